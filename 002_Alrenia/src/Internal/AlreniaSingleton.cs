@@ -343,7 +343,7 @@ namespace Alrenia.Internal
 				}
 			}
 			
-			return CoreApi.LoadVoice(name) == Result.NoError;
+			return CoreApi.LoadVoice(name, (string)null, null) == Result.NoError;
 		}
 		
 		public IReadOnlyDictionary<string, VoiceParameterInfo> GetCurrentVoiceParameters()
@@ -417,7 +417,7 @@ namespace Alrenia.Internal
 		
 		public bool? HasBackgroundSounds(string voiceName)
 		{
-			var (result, hasBackgroundSounds) = CoreApi.HasBackgroundSounds(voiceName);
+			var (result, hasBackgroundSounds) = CoreApi.HasBackgroundSounds(voiceName, VoiceQuality.HighQuality);
 			if (result != Result.NoError)
 			{
 				return null;

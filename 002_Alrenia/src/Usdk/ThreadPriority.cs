@@ -1,0 +1,10 @@
+namespace Alrenia.Usdk
+{
+    /// <summary>
+    /// Priority of the engine's AI thread.
+    /// </summary>
+    public enum ThreadPriority
+    {
+        Default = 0
+    }
+}
