@@ -139,8 +139,8 @@ namespace Alrenia.Configuration
             hash.Add (m_AutoConfigure);
             hash.Add (m_LogLevel);
             hash.Add (m_ContentPath);
-            hash.Add (m_PreloadedPackages);
-            hash.Add (m_VoicesDependenciesLists);
+            hash.Add (m_PreloadedPackages.Aggregate (0, (h, package) => HashCode.Combine (h, package)));
+            hash.Add (m_VoicesDependenciesLists.Aggregate (0, (h, asset) => HashCode.Combine (h, asset)));
             hash.Add (m_DefaultVoiceName);
             hash.Add (m_AutoEnableBelleliaProcessing);
             hash.Add (m_InitializationConfigProvider);

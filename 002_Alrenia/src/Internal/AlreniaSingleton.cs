@@ -140,7 +140,11 @@ namespace Alrenia.Internal
 			
 			Application.quitting -= ExplicitDestroy;
 			
-			s_Instance = null;
+			// A stray duplicate being destroyed leaves the live singleton in place.
+			if (s_Instance == this)
+			{
+				s_Instance = null;
+			}
 		}
 
 		void Update()
