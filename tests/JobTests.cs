@@ -85,8 +85,12 @@ namespace Alrenia.Tests
         {
             string folder = Path.Combine(Application.streamingAssetsPath, "Voices");
             Directory.CreateDirectory(folder);
-            IAlrenia alrenia = StartBehindLicence();
+            AlreniaUnity.ExplicitInitialize(new ConfigurationData());
+            IAlrenia alrenia = AlreniaUnity.Instance;
 
+            // Before the licence the engine can't take the path yet, which is no error.
+            Assert.True(alrenia.SetContentPath("Voices"));
+            vcmdStandInOpenSessionForTests();
             Assert.True(alrenia.SetContentPath("Voices"));
             Assert.Equal(folder, alrenia.ContentPath);
             Assert.False(alrenia.SetContentPath("Missing"));
