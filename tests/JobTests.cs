@@ -22,22 +22,14 @@ namespace Alrenia.Tests
         [Fact]
         public void Job01_AutoStartFromTheConfigurationAsset()
         {
-            string asset = Path.Combine(AppContext.BaseDirectory, "Resources", "AlreniaConfigurationDataAsset.json");
-            Directory.CreateDirectory(Path.GetDirectoryName(asset));
-            File.Copy(Path.Combine(AppContext.BaseDirectory, "TestData", "AlreniaConfigurationDataAsset.json"), asset, true);
-            try
-            {
-                EngineLoop.Start();
-                Assert.NotNull(AlreniaUnity.Instance);
-                Assert.Contains("[Error] Failed to initialize Alrenia SDK: The licence validation failed. License status: ValidationFailed", Log);
-                EngineLoop.Quit();
-                Assert.Null(AlreniaUnity.Instance);
-            }
-            finally
-            {
-                File.Delete(asset);
-            }
+            WriteConfigurationAsset(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "TestData", "AlreniaConfigurationDataAsset.json")));
+            EngineLoop.Start();
+            Assert.NotNull(AlreniaUnity.Instance);
+            Assert.Contains("[Error] Failed to initialize Alrenia SDK: The licence validation failed. License status: ValidationFailed", Log);
+            EngineLoop.Quit();
+            Assert.Null(AlreniaUnity.Instance);
 
+            File.Delete(CONFIGURATION_ASSET_PATH);
             EngineLoop.Start();
             Assert.Null(AlreniaUnity.Instance);
             Assert.Contains("[Warning] Failed to auto-configure Alrenia SDK, cannot locate configuration provider asset", Log);
@@ -395,19 +387,10 @@ namespace Alrenia.Tests
             Assert.Equal(new[] { "b" }, data.VoicesDependencies["Robot"]);
             Assert.Equal(new[] { "w" }, data.VoicesDependencies["Whisper"]);
 
-            string asset = Path.Combine(AppContext.BaseDirectory, "Resources", "AlreniaConfigurationDataAsset.json");
-            Directory.CreateDirectory(Path.GetDirectoryName(asset));
-            File.WriteAllText(asset, "{ \"configurationData\": { \"m_LogLevel\": { \"m_Name\": \"Error\" } } }");
-            try
-            {
-                AlreniaConfigurationDataAsset loaded = AlreniaConfigurationDataAsset.Instance();
-                Assert.Equal(LogLevel.Error, loaded.LogLevel);
-                Assert.Same(loaded, AlreniaConfigurationDataAsset.Instance());
-            }
-            finally
-            {
-                File.Delete(asset);
-            }
+            WriteConfigurationAsset("{ \"configurationData\": { \"m_LogLevel\": { \"m_Name\": \"Error\" } } }");
+            AlreniaConfigurationDataAsset loaded = AlreniaConfigurationDataAsset.Instance();
+            Assert.Equal(LogLevel.Error, loaded.LogLevel);
+            Assert.Same(loaded, AlreniaConfigurationDataAsset.Instance());
         }
 
         [Fact]

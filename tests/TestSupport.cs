@@ -28,6 +28,8 @@ namespace Alrenia.Tests
 
         internal const string WHISPER_PACKAGE = "voice Whisper high 0\nresource whisper.model 512\n";
 
+        internal static readonly string CONFIGURATION_ASSET_PATH = Path.Combine(AppContext.BaseDirectory, "Resources", "AlreniaConfigurationDataAsset.json");
+
         protected readonly StringWriter m_Log = new StringWriter();
         private readonly TextWriter m_Console = Console.Out;
         private readonly string m_Folder = Directory.CreateTempSubdirectory("alrenia").FullName;
@@ -42,6 +44,7 @@ namespace Alrenia.Tests
             AlreniaUnity.ExplicitDestroy();
             EngineLoop.Quit();
             CoreApi.DestroySDK();
+            File.Delete(CONFIGURATION_ASSET_PATH);
             Console.SetOut(m_Console);
             Directory.Delete(m_Folder, true);
         }
@@ -70,6 +73,15 @@ namespace Alrenia.Tests
         {
             typeof(AlreniaSingleton).GetField("m_VoicesDependenciesCache", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(alrenia, alrenia.ConfigurationProvider.VoicesDependencies);
+        }
+
+        /// <summary>
+        /// The configuration asset that Resources.Load finds beside the program.
+        /// </summary>
+        protected static void WriteConfigurationAsset(string json)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(CONFIGURATION_ASSET_PATH));
+            File.WriteAllText(CONFIGURATION_ASSET_PATH, json);
         }
 
         protected string WritePackage(string name, string content)

@@ -456,10 +456,17 @@ static Param *find_param(const char *name)
     return NULL;
 }
 
+/* The key after k in a comma-separated list, or NULL after the last one. */
+static const char *next_key(const char *k)
+{
+    k = strchr(k, ',');
+    return k ? k + 1 : NULL;
+}
+
 static int has_key(const Param *p, const char *key)
 {
     size_t length = strlen(key);
-    for (const char *k = p->keys; k; k = strchr(k, ',') ? strchr(k, ',') + 1 : NULL) {
+    for (const char *k = p->keys; k; k = next_key(k)) {
         if (!strncmp(k, key, length) && (k[length] == ',' || k[length] == 0)) {
             return 1;
         }
@@ -547,7 +554,7 @@ EXPORT int vcmdGetParameters(char *parameters, int32_t *length)
         }
         if (p->hasKeys) {
             append(json, &used, ",\"listOfKeys\":[");
-            for (const char *k = p->keys; k; k = strchr(k, ',') ? strchr(k, ',') + 1 : NULL) {
+            for (const char *k = p->keys; k; k = next_key(k)) {
                 append(json, &used, k == p->keys ? "" : ",");
                 append_string(json, &used, k, strcspn(k, ","));
             }
