@@ -44,7 +44,10 @@ namespace Alrenia.Tests
             AlreniaUnity.ExplicitDestroy();
             EngineLoop.Quit();
             CoreApi.DestroySDK();
-            File.Delete(CONFIGURATION_ASSET_PATH);
+            if (File.Exists(CONFIGURATION_ASSET_PATH))
+            {
+                File.Delete(CONFIGURATION_ASSET_PATH);
+            }
             Console.SetOut(m_Console);
             Directory.Delete(m_Folder, true);
         }
