@@ -43,10 +43,13 @@ namespace Alrenia.Tests
             IAlrenia alrenia = AlreniaUnity.Instance;
             Assert.False(AlreniaUnity.ExplicitInitialize(new ConfigurationData()));
             Assert.Contains("it is already instantiated", Log);
+            vcmdStandInOpenSessionForTests();
+            alrenia.MountPackage(WritePackage("robot.pkg", ROBOT_PACKAGE));
 
             EngineLoop.RunFrame();
             Assert.True(stray == null);
             Assert.Same(alrenia, AlreniaUnity.Instance);
+            Assert.Equal(new[] { "Robot" }, alrenia.GetMountedVoicesNames());
 
             AlreniaUnity.ExplicitDestroy();
             Assert.Null(AlreniaUnity.Instance);
@@ -261,6 +264,7 @@ namespace Alrenia.Tests
             Assert.True(processing.ProcessBufferUniversal(processor, floats, true, true, 1, 2));
             Assert.True(processing.ProcessBufferUniversal(processor, shorts, true, false, 1, 2));
             Assert.True(processing.ProcessBufferUniversal(processor, bytes, false, false, 0, 1));
+            Assert.False(processing.ProcessBufferUniversal(processor, floats, true, true, 0, 4));
             Assert.Equal(new[] { 0.25f, 1f, 0.5f, 0.5f }, floats);
             Assert.Equal(new[] { 0.5f, 1f }, right);
             Assert.Equal(new short[] { 4096, 8192, 16384, 8192 }, shorts);

@@ -49,7 +49,7 @@ typedef struct { float mono, left, right; } Level;
 
 /* The engine session; all of it is cleared when the session ends. */
 static struct {
-    int open, lastPackageId, packageCount, hasVoice;
+    int open, lastPackageId, packageCount, hasVoice, loud; /* loud: the last processed output held a non-zero sample */
     Package *packages[MAX_PACKAGES];
     Voice voice;
     int backgroundSounds, bypass, mute, aiThreadPriority;
@@ -134,6 +134,7 @@ EXPORT int vcmdDestroySDK(void)
     REQUIRE_SESSION();
     vcmdUnmountAllPackages();
     memset(&g, 0, sizeof g);
+    g_status = S_NOT_VALIDATED;
     return R_NO_ERROR;
 }
 
@@ -150,7 +151,7 @@ EXPORT void vcmdStandInOpenSessionForTests(void)
     g_status = S_VALIDATED;
 }
 
-EXPORT int vcmdIsSilent(int32_t *isSilent) { REQUIRE_SESSION(); *isSilent = 0; return R_NO_ERROR; }
+EXPORT int vcmdIsSilent(int32_t *isSilent) { REQUIRE_SESSION(); *isSilent = !g.loud; return R_NO_ERROR; }
 EXPORT int vcmdUpdateAudioEngine(void) { REQUIRE_SESSION(); return R_NO_ERROR; }
 EXPORT int vcmdSetAiThreadPriority(int32_t priority) { REQUIRE_SESSION(); g.aiThreadPriority = priority; return R_NO_ERROR; }
 EXPORT const char *vcmdGetResultDescription(int32_t result) { return describe(result); }
@@ -668,6 +669,7 @@ static int process(int type, void *left, void *right, size_t step, size_t from, 
             out[c] += (double)y * y;
         }
     }
+    g.loud = out[0] + out[1] > 0;
     if (g.metersEnabled && to > from) {
         if (!right) {
             in[1] = in[0];

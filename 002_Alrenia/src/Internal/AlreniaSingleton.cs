@@ -129,6 +129,17 @@ namespace Alrenia.Internal
 		
 		void OnDestroy()
 		{
+			Application.quitting -= ExplicitDestroy;
+			
+			// The engine is process-wide: a stray or replaced instance being destroyed while
+			// s_Instance holds another one leaves that live singleton, its engine session, engine
+			// logging and mounted packages in place, now and when its logging handler is finalized.
+			if (s_Instance != null && s_Instance != this)
+			{
+				GC.SuppressFinalize(m_LoggingHandler);
+				return;
+			}
+			
 			if (IsInitialized)
 			{
 				m_ProcessingApi.OnDestroySDK();
@@ -138,13 +149,7 @@ namespace Alrenia.Internal
 			m_LoggingHandler.Dispose();
 			m_AssetManager.Dispose();
 			
-			Application.quitting -= ExplicitDestroy;
-			
-			// A stray duplicate being destroyed leaves the live singleton in place.
-			if (s_Instance == this)
-			{
-				s_Instance = null;
-			}
+			s_Instance = null;
 		}
 
 		void Update()

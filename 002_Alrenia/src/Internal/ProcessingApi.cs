@@ -230,9 +230,9 @@ namespace Alrenia.Internal
         }
 
         /// <summary>
-        /// For stereo data the array holds two samples per frame, yet the check only bounds nFrames
-        /// by the total element count. With a stereo interleaved array of 512 elements, nFrames up
-        /// to 512 passes.
+        /// For stereo data the array holds two samples per frame, in both layouts, so nFrames is
+        /// bounded by half the element count. With a stereo array of 512 elements, nFrames up to
+        /// 256 passes.
         /// </summary>
         bool IProcessing.ProcessBufferUniversal(IAudioProcessor processor, float[] buffer, bool stereo, bool interleaved, uint offset, uint nFrames)
         {
@@ -240,7 +240,7 @@ namespace Alrenia.Internal
                 null == m_ActiveAudioProcessor ||
                 processor != m_ActiveAudioProcessor ||
                 null == buffer || 0 == buffer.Length ||
-                nFrames > buffer.Length)
+                nFrames > (stereo ? buffer.Length / 2 : buffer.Length))
             {
                 return false;
             }
@@ -256,7 +256,7 @@ namespace Alrenia.Internal
                 null == m_ActiveAudioProcessor ||
                 processor != m_ActiveAudioProcessor ||
                 null == buffer || 0 == buffer.Length ||
-                nFrames > buffer.Length)
+                nFrames > (stereo ? buffer.Length / 2 : buffer.Length))
             {
                 return false;
             }
@@ -267,7 +267,8 @@ namespace Alrenia.Internal
         }
         
         /// <summary>
-        /// nFrames is compared with the byte count of the array.
+        /// A byte is one sample, so nFrames is compared with the byte count of the array, halved
+        /// for stereo.
         /// </summary>
         bool IProcessing.ProcessBufferUniversal(IAudioProcessor processor, byte[] buffer, bool stereo, bool interleaved, uint offset, uint nFrames)
         {
@@ -275,7 +276,7 @@ namespace Alrenia.Internal
                 null == m_ActiveAudioProcessor ||
                 processor != m_ActiveAudioProcessor ||
                 null == buffer || 0 == buffer.Length ||
-                nFrames > buffer.Length)
+                nFrames > (stereo ? buffer.Length / 2 : buffer.Length))
             {
                 return false;
             }
