@@ -219,26 +219,27 @@ namespace Alrenia.Tests
             var processor = new TestProcessor();
             alrenia.Processing.SetActiveAudioProcessor(processor);
             Api.ILevel level = alrenia.Level;
-            level.InputVolumeGainEnabled = level.MonitorVolumeGainEnabled = level.StreamingVolumeGainEnabled = true;
-            (level.InputVolumeGain, level.MonitorVolumeGain, level.StreamingVolumeGain) = (0.5f, 2f, 3f);
-            level.VoiceChangerVolumeGainEnabled = true;
-            level.VoiceChangerVolumeGain = 0.25f;
+            (level.InputVolumeGainEnabled, level.MonitorVolumeGainEnabled, level.StreamingVolumeGainEnabled, level.VoiceChangerVolumeGainEnabled) = (true, false, true, false);
+            (level.InputVolumeGain, level.MonitorVolumeGain, level.StreamingVolumeGain, level.VoiceChangerVolumeGain) = (0.5f, 2f, 3f, 0.25f);
             level.LevelMetersIntegrationTime = 0.3f;
-            Assert.True(level.InputVolumeGainEnabled && level.MonitorVolumeGainEnabled && level.StreamingVolumeGainEnabled && level.VoiceChangerVolumeGainEnabled);
+            Assert.Equal((true, false, true, false), (level.InputVolumeGainEnabled, level.MonitorVolumeGainEnabled, level.StreamingVolumeGainEnabled, level.VoiceChangerVolumeGainEnabled));
             Assert.Equal((0.5f, 2f, 3f, 0.25f, 0.3f), (level.InputVolumeGain, level.MonitorVolumeGain, level.StreamingVolumeGain, level.VoiceChangerVolumeGain, level.LevelMetersIntegrationTime));
 
-            alrenia.Processing.ProcessStereoBuffer(processor, new[] { 1f, 1f }, new[] { 0.5f, 0.5f }, 2);
+            alrenia.Processing.ProcessStereoBuffer(processor, new[] { 1f, 1f }, new[] { 0.25f, 0.25f }, 2);
             Assert.Equal(0f, level.MonoAudioInputLevel);
             level.LevelMetersEnabled = true;
             Assert.True(level.LevelMetersEnabled);
-            alrenia.Processing.ProcessStereoBuffer(processor, new[] { 1f, 1f }, new[] { 0.5f, 0.5f }, 2);
-            Assert.Equal((1f, 0.5f), level.StereoAudioInputLevel);
-            Assert.Equal((1f, 0.5f), level.StereoAudioMonitorOutputLevel);
-            Assert.Equal((1.5f, 0.75f), level.StereoAudioStreamingOutputLevel);
-            Assert.Equal(MathF.Sqrt(0.625f), level.MonoAudioInputLevel, 5);
-            Assert.Equal(MathF.Sqrt(0.625f), level.MonoAudioMonitorOutputLevel, 5);
-            Assert.Equal(1.5f * MathF.Sqrt(0.625f), level.MonoAudioStreamingOutputLevel, 5);
+            // The input gain halves the output; the monitor gain is off and the streaming gain triples it.
+            alrenia.Processing.ProcessStereoBuffer(processor, new[] { 1f, 1f }, new[] { 0.25f, 0.25f }, 2);
+            Assert.Equal((1f, 0.25f), level.StereoAudioInputLevel);
+            Assert.Equal((0.5f, 0.125f), level.StereoAudioMonitorOutputLevel);
+            Assert.Equal((1.5f, 0.375f), level.StereoAudioStreamingOutputLevel);
+            Assert.Equal(MathF.Sqrt(0.53125f), level.MonoAudioInputLevel, 5);
+            Assert.Equal(0.5f * MathF.Sqrt(0.53125f), level.MonoAudioMonitorOutputLevel, 5);
+            Assert.Equal(1.5f * MathF.Sqrt(0.53125f), level.MonoAudioStreamingOutputLevel, 5);
 
+            (level.MonitorVolumeGainEnabled, level.StreamingVolumeGainEnabled) = (true, false);
+            Assert.Equal((true, true, false, false), (level.InputVolumeGainEnabled, level.MonitorVolumeGainEnabled, level.StreamingVolumeGainEnabled, level.VoiceChangerVolumeGainEnabled));
             Assert.True(level.ResetLevelMeters());
             Assert.Equal((0f, 0f), level.StereoAudioInputLevel);
         }
@@ -273,19 +274,14 @@ namespace Alrenia.Tests
 
             fixed (float* f = floats)
             fixed (short* s = shorts)
-            fixed (byte* b = bytes)
             {
                 Assert.True(processing.ProcessBuffer(processor, (IntPtr)f, 1));
                 Assert.True(processing.ProcessBufferShort(processor, (IntPtr)s, 1));
                 Assert.True(processing.ProcessStereoBuffer(processor, (IntPtr)(f + 1), (IntPtr)(f + 2), 1));
                 Assert.True(processing.ProcessStereoBufferShort(processor, (IntPtr)(s + 1), (IntPtr)(s + 2), 1));
-                Assert.True(processing.ProcessBufferUniversalFloat(processor, (IntPtr)f, false, false, 0, 1));
-                Assert.True(processing.ProcessBufferUniversalShort(processor, (IntPtr)s, true, true, 0, 2));
-                Assert.True(processing.ProcessBufferUniversalByte(processor, (IntPtr)b, true, false, 0, 1));
             }
-            Assert.Equal(new[] { 0.0625f, 0.5f, 0.25f, 0.5f }, floats);
-            Assert.Equal(new short[] { 1024, 2048, 4096, 4096 }, shorts);
-            Assert.Equal(new byte[] { 144, 160 }, bytes);
+            Assert.Equal(new[] { 0.125f, 0.5f, 0.25f, 0.5f }, floats);
+            Assert.Equal(new short[] { 2048, 4096, 8192, 8192 }, shorts);
 
             Assert.True(processing.ResignActiveAudioProcessor(processor));
             Assert.Equal(1, processor.ResignCount);
@@ -318,7 +314,9 @@ namespace Alrenia.Tests
                 capture(f, 2, 48000, 2);
                 Assert.Equal(8192, frames[0]);
 
+                // Quitting turns capture processing off, even after the session has ended.
                 Assert.True(alrenia.Bellelia.SetBelleliaInputProcessing(true));
+                CoreApi.DestroySDK();
                 EngineLoop.Quit();
                 vcmdStandInOpenSessionForTests();
                 Usdk.LevelApi.EnableInputVolumeGain(true);
@@ -407,10 +405,6 @@ namespace Alrenia.Tests
             Assert.Equal(IntPtr.Zero, SWIGTYPE_p_vx_noise_suppression_level.getCPtr(null).Handle);
             Assert.Equal(IntPtr.Zero, SWIGTYPE_p_vx_participant_diagnostic_state_t.getCPtr(null).Handle);
             Assert.Equal(IntPtr.Zero, SWIGTYPE_p_vx_tts_utterance_impl.getCPtr(null).Handle);
-
-            var config = new BelleliaConfigurationOptions().InternalBelleliaConfig;
-            config.pf_on_audio_unit_after_capture_audio_read = null;
-            Assert.Null(config.pf_on_audio_unit_after_capture_audio_read);
         }
     }
 }

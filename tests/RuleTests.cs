@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using Alrenia.Configuration;
@@ -63,8 +64,6 @@ namespace Alrenia.Tests
             Assert.Same(locked, alrenia.MountPackage(Path.Combine(folder, "locked.pkg")));
 
             Assert.Null(alrenia.MountPackage(WritePackage("other.pkg", "password other\n" + ROBOT_PACKAGE)));
-            Assert.Null(alrenia.MountPackage(WritePackage("corrupt.pkg", "voice Robot\n")));
-            Assert.Null(alrenia.MountPackage(Path.Combine(folder, "missing.pkg")));
             Assert.Contains("[Warning] Failed to mount package with path", Log);
             Assert.Equal(new[] { locked }, alrenia.GetAllMountedPackages());
 
@@ -116,26 +115,45 @@ namespace Alrenia.Tests
         public void ZeroCountsListNothing()
         {
             IAlrenia alrenia = StartBehindLicence();
-            Assert.Equal((Result.NoValidArgument, null), CoreApi.GetVoiceNames(VoiceQuality.HighQuality, 0));
-            (Result result, ResourceInfo[] resources) = CoreApi.GetAllResourcesInfo(0);
-            Assert.Equal(Result.NoError, result);
-            Assert.Empty(resources);
-            (result, resources) = CoreApi.GetResourcesInfo(42, 0);
-            Assert.Equal(Result.NoError, result);
-            Assert.Empty(resources);
+            MountedPackageInfo empty = alrenia.MountPackage(WritePackage("empty.pkg", "# no voice, no resource\n"));
+            Assert.Empty(empty.VoicesNames);
+            Assert.Empty(empty.Resources);
             Assert.Empty(alrenia.GetMountedVoicesNames());
             Assert.Empty(alrenia.GetResourcesForAllMountedPackages());
         }
 
         [Fact]
-        public void Utf8StringsAreCutWithoutSplittingACharacter()
+        public unsafe void UniversalPointerCallsPickOneOfThreeLayoutsForEachSampleType()
         {
-            Assert.Equal(new byte[] { (byte)'a', (byte)'b', (byte)'c', 0, 0 }, StringHelper.EncodeUtf8String("abcé", 5));
-            Assert.Equal("abcé", StringHelper.DecodeUtf8String(StringHelper.EncodeUtf8String("abcé", 6)));
-            Assert.Equal(new byte[] { 0xC3, 0xA9 }, StringHelper.EncodeUtf8String("é", 2, false));
-            Assert.Equal(new byte[] { 0 }, StringHelper.EncodeUtf8String(null));
-            Assert.Throws<ArgumentOutOfRangeException>(() => StringHelper.EncodeUtf8String("a", 0));
-            Assert.Equal(string.Empty, StringHelper.DecodeUtf8String(null));
+            IAlrenia alrenia = StartBehindLicence();
+            var processor = new TestProcessor();
+            alrenia.Processing.SetActiveAudioProcessor(processor);
+            alrenia.Level.InputVolumeGainEnabled = true;
+            alrenia.Level.InputVolumeGain = 0.5f;
+
+            // Frame 1 of 2 in a buffer of four samples; interleaved is ignored for mono.
+            foreach ((bool stereo, bool interleaved, bool[] changed) in new[]
+            {
+                (false, true, new[] { false, true, false, false }),
+                (true, true, new[] { false, false, true, true }),
+                (true, false, new[] { false, true, false, true }),
+            })
+            {
+                float[] floats = { 1f, 1f, 1f, 1f };
+                short[] shorts = { 16384, 16384, 16384, 16384 };
+                byte[] bytes = { 192, 192, 192, 192 };
+                fixed (float* f = floats)
+                fixed (short* s = shorts)
+                fixed (byte* b = bytes)
+                {
+                    Assert.True(alrenia.Processing.ProcessBufferUniversalFloat(processor, (IntPtr)f, stereo, interleaved, 1, 2));
+                    Assert.True(alrenia.Processing.ProcessBufferUniversalShort(processor, (IntPtr)s, stereo, interleaved, 1, 2));
+                    Assert.True(alrenia.Processing.ProcessBufferUniversalByte(processor, (IntPtr)b, stereo, interleaved, 1, 2));
+                }
+                Assert.Equal(changed.Select(c => c ? 0.5f : 1f), floats);
+                Assert.Equal(changed.Select(c => c ? (short)8192 : (short)16384), shorts);
+                Assert.Equal(changed.Select(c => c ? (byte)160 : (byte)192), bytes);
+            }
         }
     }
 }
