@@ -53,9 +53,11 @@ namespace Alrenia.Usdk.Internal.Marshaling
                 var origCharArray = str.ToCharArray();
                 var charLength = str.Length;
 
-                // Drops characters from the end until the UTF-8 bytes fit, so a multi-byte
-                // character is never split. With room for 4 bytes, "abcé" (5 bytes) becomes "abc".
-                while (Encoding.UTF8.GetByteCount(origCharArray, 0, charLength) > maxUtf8Length)
+                // Drops characters from the end until the UTF-8 bytes fit and no surrogate pair is
+                // cut in half, so a multi-byte character is never split. With room for 4 bytes,
+                // "abcé" (5 bytes) becomes "abc".
+                while (Encoding.UTF8.GetByteCount(origCharArray, 0, charLength) > maxUtf8Length ||
+                       (charLength > 0 && char.IsSurrogatePair(str, charLength - 1)))
                 {
                     --charLength;
                 }
