@@ -153,7 +153,7 @@ namespace Alrenia.Configuration
                 return true;
             }
 
-            if (other is null || other is null) {
+            if (other is null) {
                 return false;
             }
 
