@@ -565,11 +565,10 @@ namespace Alrenia.Internal
 		
 		internal static bool DestroyOtherDuplicates()
 		{
-			bool foundInstance = false;
 			var instances = Resources.FindObjectsOfTypeAll<AlreniaSingleton>();
 			// Every instance found is destroyed, not only surplus ones, because this runs before
 			// the new singleton exists.
-			foundInstance = foundInstance || DestroyGameObjectsForComponent(instances);
+			bool foundInstance = DestroyGameObjectsForComponent(instances);
 			
 			// In edit mode leftover instances are expected, so the error is reported only in play
 			// mode.
