@@ -17,13 +17,9 @@ namespace Alrenia.Configuration
         public IReadOnlyDictionary<string, IReadOnlyList<string>> VoicesDependencies => configurationData.VoicesDependencies;
         public string DefaultVoiceName => configurationData.m_DefaultVoiceName;
         public bool AutoEnableBelleliaProcessing => configurationData.m_AutoEnableBelleliaProcessing;
-        /// <summary>
-        /// The serialized field is stored as a number and cast here, so an out-of-range stored
-        /// value passes through unchecked.
-        /// </summary>
-        public Alrenia.Usdk.ThreadPriority AiThreadPriority => (Alrenia.Usdk.ThreadPriority)configurationData.m_AiThreadPriority;
+        public Alrenia.Usdk.ThreadPriority AiThreadPriority => configurationData.m_AiThreadPriority;
 
-        static AlreniaConfigurationDataAsset m_Instance;
+        static AlreniaConfigurationDataAsset s_Instance;
         
         /// <summary>
         /// Lazily loads the asset named after this type from a Resources folder and caches it;
@@ -32,14 +28,14 @@ namespace Alrenia.Configuration
         /// </summary>
         public static AlreniaConfigurationDataAsset Instance()
         {
-            if (m_Instance != null)
+            if (s_Instance != null)
             {
-                return m_Instance;
+                return s_Instance;
             }
             
-            m_Instance = Resources.Load<AlreniaConfigurationDataAsset>(nameof(AlreniaConfigurationDataAsset));
+            s_Instance = Resources.Load<AlreniaConfigurationDataAsset>(nameof(AlreniaConfigurationDataAsset));
             
-            return m_Instance;
+            return s_Instance;
         }
     }
 }
